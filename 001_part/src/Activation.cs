@@ -1,0 +1,27 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Activation : MonoBehaviour {
+	public LookToTarget marines;
+	public float activationdistance;
+	public GameObject target;
+	private GameObject targetObj;
+	public Transform fighter;
+	
+	    void  Start (){
+	    GunShooter.Shooting = false;
+		target = GameObject.FindWithTag("Player");
+		}
+	
+	    void Update() 
+	{
+	    if (Vector3.Distance (transform.position, fighter.position) < activationdistance) {
+	      GunShooter1.Shooting = true;
+
+	    }
+	    
+	    else {
+	      GunShooter1.Shooting = false;
+	    }
+	  }
+	}

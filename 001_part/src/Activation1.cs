@@ -1,0 +1,31 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Activation1 : MonoBehaviour {
+	public LookToTarget1 marines;
+	public float activationdistance;
+	public Transform target;
+	private GameObject targetObj;
+	public Transform fighter;
+	
+	    void  Start (){
+		  marines.enabled = false;		  
+	    GunShooter.Shooting = false;
+	    targetObj = GameObject.FindWithTag("Enemy");
+	    target = (Transform)targetObj.GetComponent(typeof(Transform));
+		}
+	
+	    void Update() 
+	{
+	    if (Vector3.Distance (target.position, fighter.position) < activationdistance) {
+	      marines.enabled = true;
+	      GunShooter.Shooting = true;
+
+	    }
+	    
+	    else {
+	      marines.enabled = false;
+	      GunShooter.Shooting = false;
+	    }
+	  }
+	}

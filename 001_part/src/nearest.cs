@@ -1,0 +1,45 @@
+using System;
+[Serializable]
+public class nearest : UnityEngine.MonoBehaviour
+{
+    public string searchTag;
+    public float nearestDistanceSqr;
+    public UnityEngine.GameObject[] taggedGameObjects;
+    public UnityEngine.Transform nearestObj;
+    public UnityEngine.Transform otherTrans;
+
+    /// <summary>
+    /// Only x and z count. The other's height is swapped for the object's, so (3,10,4) against
+    /// (0,0,0) gives 9 + 16 = 25.
+    /// </summary>
+    public virtual UnityEngine.Transform Update()
+    {
+        int i = 0;
+        UnityEngine.GameObject[] range_0 = taggedGameObjects;
+        for (int range_1 = range_0.Length; i < range_1; i++)
+        {
+            UnityEngine.GameObject go = range_0[i];
+            UnityEngine.Vector3 objPos = go.transform.position;
+            float distanceSqr = (objPos - new UnityEngine.Vector3(otherTrans.position.x, objPos.y, otherTrans.position.z)).sqrMagnitude;
+            // The best distance is never reset, so nearestObj changes only when something beats
+            // the closest distance seen so far.
+            if (distanceSqr < nearestDistanceSqr)
+            {
+                nearestObj = go.transform;
+                nearestDistanceSqr = distanceSqr;
+            }
+        }
+
+        return nearestObj;
+    }
+
+    public virtual void Main()
+    {
+    }
+    public nearest()
+    {
+        nearestDistanceSqr = float.PositiveInfinity;
+        taggedGameObjects = UnityEngine.GameObject.FindGameObjectsWithTag(searchTag);
+    }
+
+}
