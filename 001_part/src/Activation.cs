@@ -2,7 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public class Activation : MonoBehaviour {
-	public LookToTarget marines;
+	public Tracker marines;
 	public float activationdistance;
 	public GameObject target;
 	private GameObject targetObj;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public class Activation1 : MonoBehaviour {
-	public LookToTarget1 marines;
+	public Tracker marines;
 	public float activationdistance;
 	public Transform target;
 	private GameObject targetObj;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public class Activation2 : MonoBehaviour {
-	public LookToTarget marines;
+	public Tracker marines;
 	public float activationdistance;
 	public Transform target;
 	private GameObject targetObj;

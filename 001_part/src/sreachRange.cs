@@ -2,7 +2,7 @@ using System;
 [Serializable]
 public class sreachRange : UnityEngine.MonoBehaviour
 {
-    public LookToTarget marines;
+    public Tracker marines;
     public float attackdis;
     public UnityEngine.GameObject myLight;
     public UnityEngine.Light s;

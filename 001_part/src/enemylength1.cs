@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class enemylength1 : MonoBehaviour {
+	[System.NonSerialized]
+	public static bool pass;
+}
