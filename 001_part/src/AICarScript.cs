@@ -65,6 +65,7 @@ public class AICarScript : MonoBehaviour {
 			Move();
 	}
 	public void FixedUpdate () {
+		Sensors();
 	}
 
 	public void GetSteer () {

@@ -31,7 +31,7 @@ public class EnemyAI : MonoBehaviour {
 	// multiple enemies chasing multiple players
 	public void Start ()
 	{
-		if (target != null) {
+		if (target == null) {
 			target = GameObject.FindWithTag("Player").transform;
 		}
 	}

@@ -14,6 +14,7 @@ public class nearest : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual UnityEngine.Transform Update()
     {
+        nearestDistanceSqr = float.PositiveInfinity;
         int i = 0;
         UnityEngine.GameObject[] range_0 = taggedGameObjects;
         for (int range_1 = range_0.Length; i < range_1; i++)
@@ -21,8 +22,6 @@ public class nearest : UnityEngine.MonoBehaviour
             UnityEngine.GameObject go = range_0[i];
             UnityEngine.Vector3 objPos = go.transform.position;
             float distanceSqr = (objPos - new UnityEngine.Vector3(otherTrans.position.x, objPos.y, otherTrans.position.z)).sqrMagnitude;
-            // The best distance is never reset, so nearestObj changes only when something beats
-            // the closest distance seen so far.
             if (distanceSqr < nearestDistanceSqr)
             {
                 nearestObj = go.transform;

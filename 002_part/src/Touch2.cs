@@ -17,9 +17,7 @@ public class Touch2 : MonoBehaviour {
 			if (shootTextureRight.HitTest (Input.GetTouch (0).position)) {
 				if (Input.GetTouch (0).phase == TouchPhase.Began) {
 					Vector2 touch = Input.GetTouch (0).position;
-					// The touch already passed this same test above, so this branch always runs
-					// and the downward one never does.
-					if (shootTextureRight.HitTest (Input.GetTouch (0).position)) {
+					if (touch.y < Screen.height / 2f) {
 						player.transform.Translate (Vector3.up * 0.5f * Time.deltaTime);
 					} else if (touch.y > Screen.height / 2f) {
 						player.transform.Translate (Vector3.down * 0.5f * Time.deltaTime);
