@@ -57,13 +57,11 @@ namespace UnityEngine {
 					Send(b, "Start");
 				}
 
-			foreach (GameObject o in objects.ToArray()) {
-				Rigidbody body = o.GetComponent<Rigidbody>();
-				if (body != null && body.movedTo.HasValue) {
-					o.transform.position = body.movedTo.Value;
+			foreach (Rigidbody body in objects.SelectMany(o => o.components.OfType<Rigidbody>()))
+				if (body.movedTo.HasValue) {
+					body.transform.position = body.movedTo.Value;
 					body.movedTo = null;
 				}
-			}
 			if (Time.deltaTime > 0)
 				Broadcast("FixedUpdate");
 			Contacts();
