@@ -46,18 +46,18 @@ namespace UnityEngine {
 
 		public static void Step(float seconds) {
 			Time.deltaTime = seconds * Time.timeScale;
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in Components<MonoBehaviour>())
 				if (!b.awoken && b.gameObject.activeInHierarchy) {
 					b.awoken = true;
 					Send(b, "Awake");
 				}
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in Components<MonoBehaviour>())
 				if (!b.started && Enabled(b)) {
 					b.started = true;
 					Send(b, "Start");
 				}
 
-			foreach (Rigidbody body in objects.SelectMany(o => o.components.OfType<Rigidbody>()))
+			foreach (Rigidbody body in Components<Rigidbody>())
 				if (body.movedTo.HasValue) {
 					body.transform.position = body.movedTo.Value;
 					body.movedTo = null;
@@ -89,12 +89,12 @@ namespace UnityEngine {
 				pending.Add(new Pending { owner = owner, routine = routine, time = (routine.Current as WaitForSeconds)?.seconds ?? 0 });
 		}
 
-		internal static Collider[] Colliders() {
-			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToArray();
+		static T[] Components<T>() {
+			return objects.SelectMany(o => o.components.OfType<T>()).ToArray();
 		}
 
-		static MonoBehaviour[] Behaviours() {
-			return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
+		internal static Collider[] Colliders() {
+			return Components<Collider>().Where(c => c.gameObject.activeInHierarchy).ToArray();
 		}
 
 		static bool Enabled(MonoBehaviour b) {
@@ -102,7 +102,7 @@ namespace UnityEngine {
 		}
 
 		static void Broadcast(string message) {
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in Components<MonoBehaviour>())
 				if (b.started && Enabled(b))
 					Send(b, message);
 		}
