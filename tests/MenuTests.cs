@@ -16,6 +16,14 @@ public class MenuTests : Scene {
 		return Make("PlayerCar", tag: "Player");
 	}
 
+	// GamePlay as the level holds it, pausing the player's car.
+	static void Play() {
+		GamePlay play = Dialog<GamePlay>();
+		play.carScript = PlayerCar();
+		play.guiSkin = Skin();
+		play.Paused = new Texture { name = "PausedTex" };
+	}
+
 	static bool CarActive() {
 		return GameObject.FindWithTag("Player") != null;
 	}
@@ -50,10 +58,7 @@ public class MenuTests : Scene {
 
 	[Fact]
 	public void GamePlayPausesOnEscapeAndResumes() {
-		GamePlay play = Dialog<GamePlay>();
-		play.carScript = PlayerCar();
-		play.guiSkin = Skin();
-		play.Paused = new Texture { name = "PausedTex" };
+		Play();
 		Engine.Step(Frame);
 		Press(KeyCode.Escape);
 		Assert.True(GamePlay.isPause);
@@ -71,9 +76,7 @@ public class MenuTests : Scene {
 
 	[Fact]
 	public void GamePlayPauseButtonAndTheDialogsRestartAndMainMenu() {
-		GamePlay play = Dialog<GamePlay>();
-		play.carScript = PlayerCar();
-		play.guiSkin = Skin();
+		Play();
 		Engine.Step(Frame);
 		Click(new Rect(SW * 0.06f, SH * 0.37f, SH * 0.108f, SH * 0.108f));
 		Assert.True(GamePlay.isPause);
@@ -157,9 +160,7 @@ public class MenuTests : Scene {
 	[Fact]
 	public void AdscriptShowsOneInterstitialForAPause() {
 		Ads();
-		GamePlay play = Dialog<GamePlay>();
-		play.carScript = PlayerCar();
-		play.guiSkin = Skin();
+		Play();
 		Engine.Step(Frame);
 		Press(KeyCode.Escape);
 		Run(0.5f);
