@@ -42,6 +42,7 @@ namespace UnityEngine {
 			AudioListener.volume = 1;
 			Application.loadedLevel = 0;
 			Advertisement.gameId = null;
+			GUI.inOnGUI = false;
 		}
 
 		public static void Step(float seconds) {
@@ -75,7 +76,9 @@ namespace UnityEngine {
 				else
 					Resume(p.owner, p.routine);
 			}
+			GUI.inOnGUI = true;
 			Broadcast("OnGUI");
+			GUI.inOnGUI = false;
 
 			Input.keysBefore.Clear();
 			Input.keysBefore.UnionWith(Input.keys);

@@ -45,14 +45,22 @@ namespace UnityEngine {
 	public static class GUI {
 		public static GUISkin skin;
 		public static int depth;
+		internal static bool inOnGUI;
+
+		// As in the engine, a GUI call from anywhere but OnGUI throws.
+		static void CheckOnGUI() {
+			if (!inOnGUI)
+				throw new ArgumentException("You can only call GUI functions from inside OnGUI.");
+		}
 
 		// Pressed when the mouse button goes down this frame inside position (y down from the top of the screen).
 		public static bool Button(Rect position, Texture image, GUIStyle style) {
+			CheckOnGUI();
 			return Input.GetButtonDown("Fire1") && position.Contains(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 		}
 		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, (Texture)null, style); }
 		public static bool Button(Rect position, string text) { return Button(position, (Texture)null, null); }
-		public static void DrawTexture(Rect position, Texture image) { Engine.Log("DrawTexture " + image?.name + " " + position); }
+		public static void DrawTexture(Rect position, Texture image) { CheckOnGUI(); Engine.Log("DrawTexture " + image?.name + " " + position); }
 	}
 
 	public static class PlayerPrefs {

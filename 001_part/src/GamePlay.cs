@@ -31,9 +31,9 @@ public class GamePlay : MonoBehaviour {
 		carScript.SetActive(true);
 	}
 
-	public void Update () {
-		// Escape or the pause button pauses. Unlike the OnGUI path, this one also disables
-		// carScript.
+	public void Pause () {
+		// Escape or the pause button pauses. Unlike the check at the end of OnGUI, this one also
+		// disables carScript. GUI calls work only inside OnGUI, so OnGUI calls this.
 		if(GUI.Button(new Rect(SW*0.06f, SH*0.37f, SH*0.108f, SH*0.108f), texPause, guiSkin.customStyles[0]) || Input.GetKeyDown(KeyCode.Escape)) {	
 			PlayerPrefs.SetInt("Pause",1);
 			Time.timeScale = 0;
@@ -83,6 +83,7 @@ public class GamePlay : MonoBehaviour {
 	}
 
 	public void OnGUI () {
+		Pause();
 		// Set depth and skin for our menu
 		if (isPause) {
 			DrawPauseDialog();

@@ -18,7 +18,10 @@ public class mainscript : UnityEngine.MonoBehaviour
         UnityEngine.Time.timeScale = 1F;
     }
 
-    public void Update()
+    /// <summary>
+    /// Called from OnGUI, as GUI calls work only there.
+    /// </summary>
+    public void Pause()
     {
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(SW * 0.9F, SH * 0.01F, SH * 0.108F, SH * 0.108F), texPause, guiSkin.customStyles[0]) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
         {
@@ -118,6 +121,7 @@ public class mainscript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnGUI()
     {
+        Pause();
         if (isPause) DrawPauseDialog();
         UnityEngine.GUI.depth = 1;
         // A static flag, read on every GUI pass.
