@@ -80,10 +80,11 @@ public class CarTests : Scene {
 	[Fact]
 	public void AICarScriptSensorsBrakeForABlockAheadAndSteerAroundOneAtTheCorner() {
 		AICarScript ai = Car(new Vector3(0, 0, -100), new Vector3(0, 0, 100));
-		Transform block = Make("Block", new Vector3(0, 0, 5), "RoadBlock").transform;
+		Transform block = Make("Block", new Vector3(0.2f, 0, 5), "RoadBlock").transform;
 		block.gameObject.AddComponent<Collider>();
 		Engine.Step(Frame);
-		Assert.Equal(0, ai.flag);
+		Assert.Equal(1, ai.flag);
+		Assert.Equal(50, ai.wheelFL.steerAngle);
 		Assert.Equal(ai.decellarationSpeed, ai.wheelRL.brakeTorque);
 		block.position = new Vector3(ai.frontSensorSideDist, 0, 5);
 		Engine.Step(Frame);
@@ -101,7 +102,13 @@ public class CarTests : Scene {
 		Engine.Step(Frame);
 		Assert.Equal(0, ai.transform.localEulerAngles.z, 3);
 		Assert.Equal(new Vector3(), ai.transform.position);
-		Run(ai.reSpawnWait);
+		Run(2);
+		ai.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 5);
+		Engine.Step(Frame);
+		ai.GetComponent<Rigidbody>().velocity = new Vector3();
+		Run(2);
+		Assert.Equal(new Vector3(), ai.transform.position);
+		Run(1.1f);
 		Assert.Equal(((Transform)ai.path[1]).position, ai.transform.position);
 	}
 
@@ -202,11 +209,11 @@ public class CarTests : Scene {
 
 	[Fact]
 	public void NearestFollowsWhicheverObjectIsNearestNow() {
-		GameObject high = Make("High", new Vector3(3, 10, 4));
-		GameObject low = Make("Low", new Vector3(1, 0, 1));
+		GameObject high = Make("High", new Vector3(3, 10, 4), "Pickup");
+		GameObject low = Make("Low", new Vector3(1, 0, 1), "Pickup");
 		nearest seeker = Add<nearest>("Seeker");
 		seeker.otherTrans = seeker.transform;
-		seeker.taggedGameObjects = new[] { high, low };
+		seeker.searchTag = "Pickup";
 		Engine.Step(Frame);
 		Assert.Same(low.transform, seeker.nearestObj);
 		low.transform.position = new Vector3(50, 0, 50);

@@ -126,10 +126,11 @@ flag = 0;
 		
 		ray.origin = transform.position;
 		ray.origin += transform.forward * frontSensorPoint;
-		// The centre ray only brakes and never adds to flag.
+		// The centre ray brakes and counts; the check at the end picks the side to steer.
 		if(Physics.Raycast(ray.origin, transform.forward,out hit,SensorLenght ))
 		{
 			if (hit.transform.tag == "RoadBlock" || hit.transform.tag == "Fences" ){
+				flag ++;
 				wheelRL.brakeTorque = decellarationSpeed;
 				wheelRR.brakeTorque = decellarationSpeed;
 				Debug.DrawLine (ray.origin,hit.point,Color.red);
@@ -216,7 +217,7 @@ flag = 0;
 	public void reSpawn () {
 		Transform goalPos = (Transform)path[0];
 		// Below 2 units/s the roll is zeroed and a timer runs. After reSpawnWait seconds the car
-		// jumps back a waypoint. The timer is reset only by a respawn.
+		// jumps back a waypoint. The timer restarts at a respawn and whenever the car is faster.
 		if (GetComponent<Rigidbody>().velocity.magnitude < 2){
 				float yPos = 0;
 						Vector3 tempVect = gameObject.transform.localEulerAngles;
@@ -242,5 +243,7 @@ flag = 0;
 					reSpawnCounter = 0;
 				}
 		}
+		else
+			reSpawnCounter = 0;
 	}
 }

@@ -9,6 +9,15 @@ public class nearest : UnityEngine.MonoBehaviour
     public UnityEngine.Transform otherTrans;
 
     /// <summary>
+    /// The list is filled here, once searchTag holds its inspector value; a constructor may not
+    /// call the engine.
+    /// </summary>
+    public virtual void Start()
+    {
+        taggedGameObjects = UnityEngine.GameObject.FindGameObjectsWithTag(searchTag);
+    }
+
+    /// <summary>
     /// Only x and z count. The other's height is swapped for the object's, so (3,10,4) against
     /// (0,0,0) gives 9 + 16 = 25.
     /// </summary>
@@ -38,7 +47,6 @@ public class nearest : UnityEngine.MonoBehaviour
     public nearest()
     {
         nearestDistanceSqr = float.PositiveInfinity;
-        taggedGameObjects = UnityEngine.GameObject.FindGameObjectsWithTag(searchTag);
     }
 
 }
