@@ -9,7 +9,7 @@ public class Activation : MonoBehaviour {
 	public Transform fighter;
 	
 	    void  Start (){
-	    GunShooter.Shooting = false;
+	    GunShooter1.Shooting = false;
 		target = GameObject.FindWithTag("Player");
 		}
 	

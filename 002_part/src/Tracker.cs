@@ -14,6 +14,7 @@ public class Tracker : MonoBehaviour {
 		targetObj = GameObject.FindWithTag("Enemy");
 		target = targetObj.GetComponent<Transform>();
 		baseRotation = transform.rotation;
+		targetRotation = baseRotation;
 		
 	}
 	
