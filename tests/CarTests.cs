@@ -78,7 +78,7 @@ public class CarTests : Scene {
 	}
 
 	[Fact]
-	public void AICarScriptSensorsBrakeForABlockAheadAndSteerAroundOneAtTheCorner() {
+	public void AICarScriptSensorsBrakeForABlockAheadAndSteerAroundItOrOneAtTheCorner() {
 		AICarScript ai = Car(new Vector3(0, 0, -100), new Vector3(0, 0, 100));
 		Transform block = Make("Block", new Vector3(0.2f, 0, 5), "RoadBlock").transform;
 		block.gameObject.AddComponent<Collider>();
@@ -102,10 +102,11 @@ public class CarTests : Scene {
 		Engine.Step(Frame);
 		Assert.Equal(0, ai.transform.localEulerAngles.z, 3);
 		Assert.Equal(new Vector3(), ai.transform.position);
+		Rigidbody body = ai.GetComponent<Rigidbody>();
 		Run(2);
-		ai.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 5);
+		body.velocity = new Vector3(0, 0, 5);
 		Engine.Step(Frame);
-		ai.GetComponent<Rigidbody>().velocity = new Vector3();
+		body.velocity = new Vector3();
 		Run(2);
 		Assert.Equal(new Vector3(), ai.transform.position);
 		Run(1.1f);
