@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The AI cars, turrets and marines of 001_part.
+// The AI cars, turrets and marines.
 public class CarTests : Scene {
 	[Fact]
 	public void AICArPatrolsBetweenItsTargetsTurningByYawOnly() {
