@@ -143,9 +143,6 @@ public class mainscript : UnityEngine.MonoBehaviour
         yield return new UnityEngine.WaitForSeconds(0F);
     }
 
-    public virtual void Main()
-    {
-    }
     /// <summary>
     /// Screen size is read once, at construction. A later resolution or orientation change does not
     /// move the layout.

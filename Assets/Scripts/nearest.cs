@@ -41,9 +41,6 @@ public class nearest : UnityEngine.MonoBehaviour
         return nearestObj;
     }
 
-    public virtual void Main()
-    {
-    }
     public nearest()
     {
         nearestDistanceSqr = float.PositiveInfinity;

@@ -18,8 +18,4 @@ public class partcls : UnityEngine.MonoBehaviour
         // position.
         if (collision.gameObject.tag == "Player") UnityEngine.Object.Instantiate(explosionPrefab, transform.position, UnityEngine.Quaternion.identity);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -42,8 +42,4 @@ public class radius1 : UnityEngine.MonoBehaviour
             AI.enabled = true;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -12,8 +12,4 @@ public class rotatewheel : UnityEngine.MonoBehaviour
         // wheels stop during pause.
         transform.Rotate(UnityEngine.Time.deltaTime * 150, 0, 0);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -18,8 +18,4 @@ public class sight : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
     }
-
-    public virtual void Main()
-    {
-    }
 }

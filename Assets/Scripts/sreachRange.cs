@@ -41,8 +41,4 @@ public class sreachRange : UnityEngine.MonoBehaviour
             GunShooter.Shooting = false;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

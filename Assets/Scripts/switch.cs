@@ -12,8 +12,4 @@ public class @switch : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
     }
-
-    public virtual void Main()
-    {
-    }
 }

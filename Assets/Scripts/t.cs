@@ -21,8 +21,4 @@ public class t : UnityEngine.MonoBehaviour
             if (touch.phase == UnityEngine.TouchPhase.Moved) touchGesture.pixelInset = new UnityEngine.Rect(touch.position.x, touch.position.y, touchGesture.pixelInset.width, touchGesture.pixelInset.height);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

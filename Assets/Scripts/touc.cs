@@ -34,8 +34,4 @@ public class touc : UnityEngine.MonoBehaviour
 
         if (@object) @object.position = new UnityEngine.Vector3(ray.origin.x + offSet.x, @object.position.y, ray.origin.z + offSet.z);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -27,8 +27,4 @@ public class touchmove : UnityEngine.MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

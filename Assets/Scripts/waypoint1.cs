@@ -12,8 +12,4 @@ public class waypoint1 : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
     }
-
-    public virtual void Main()
-    {
-    }
 }
