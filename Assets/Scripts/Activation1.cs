@@ -12,7 +12,7 @@ public class Activation1 : MonoBehaviour {
 		  marines.enabled = false;		  
 	    GunShooter.Shooting = false;
 	    targetObj = GameObject.FindWithTag("Enemy");
-	    target = (Transform)targetObj.GetComponent(typeof(Transform));
+	    target = targetObj.GetComponent<Transform>();
 		}
 	
 	    void Update() 

@@ -13,7 +13,7 @@ public class Activation2 : MonoBehaviour {
 	    GunShooter1.Shooting = false;
 	    targetObj = GameObject.FindWithTag("Enemy");
 	    if(targetObj != null)
-	    	target = (Transform)targetObj.GetComponent(typeof(Transform));
+	    	target = targetObj.GetComponent<Transform>();
 		}
 	
 	    void Update() 
@@ -22,7 +22,7 @@ public class Activation2 : MonoBehaviour {
 		// the previous target stays.
 		targetObj = GameObject.FindWithTag("Enemy");
 	    if(targetObj != null)
-	    	target = (Transform)targetObj.GetComponent(typeof(Transform));
+	    	target = targetObj.GetComponent<Transform>();
 	    // Exactly activationdistance counts as in range.
 	    if (Vector3.Distance (target.position, fighter.position) <= activationdistance) {
 	      marines.enabled = true;

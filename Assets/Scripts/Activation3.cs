@@ -17,7 +17,7 @@ public class Activation3 : MonoBehaviour {
 		// The loop leaves target at the last "Enemy" found.
 		for (var i = 0; i < targetObj.Length; i ++ )
 		
-		    target = (Transform)targetObj[i].GetComponent(typeof(Transform));
+		    target = targetObj[i].GetComponent<Transform>();
 		}
 		}
 	

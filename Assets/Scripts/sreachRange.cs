@@ -18,8 +18,8 @@ public class sreachRange : UnityEngine.MonoBehaviour
         marines.enabled = false;
         GunShooter.Shooting = false;
         targetObj = UnityEngine.GameObject.FindWithTag("Enemy");
-        target = (UnityEngine.Transform)targetObj.GetComponent(typeof(UnityEngine.Transform));
-        s = (UnityEngine.Light)myLight.GetComponent(typeof(UnityEngine.Light));
+        target = targetObj.GetComponent<UnityEngine.Transform>();
+        s = myLight.GetComponent<UnityEngine.Light>();
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ public class touchmove : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        gui = (UnityEngine.GUITexture)GetComponent(typeof(UnityEngine.GUITexture));
+        gui = GetComponent<UnityEngine.GUITexture>();
         UnityEngine.Rect position = new UnityEngine.Rect(0F, 350F, 134F, 40F);
         GetComponent<UnityEngine.GUITexture>().pixelInset = position;
     }
