@@ -24,7 +24,7 @@ public class AICAr : MonoBehaviour {
 			// Only the yaw is kept, so the car stays upright while it turns toward the goal.
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 			Vector3 moveDirection = _me.TransformDirection(new Vector3 (0, 0, localSpeed ));
-			GetComponent<Rigidbody>().MovePosition( new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z)+ moveDirection * Time.deltaTime);
+			GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + moveDirection * Time.deltaTime);
 			// A kinematic body ignores forces, so only the direct position writes move it.
 			GetComponent<Rigidbody>().isKinematic = true;
 		}
@@ -41,7 +41,7 @@ public class AICAr : MonoBehaviour {
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 			
 			Vector3 moveDirection = _me.TransformDirection(new Vector3 (0, 0, localSpeed ));
-			GetComponent<Rigidbody>().MovePosition( new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z)+ moveDirection * Time.deltaTime);
+			GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + moveDirection * Time.deltaTime);
 			GetComponent<Rigidbody>().isKinematic = true;
 		}
 		if (transform.position == target2.transform.position)
@@ -55,7 +55,7 @@ public class AICAr : MonoBehaviour {
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 			
 			Vector3 moveDirection = _me.TransformDirection(new Vector3 (0, 0, localSpeed ));
-			GetComponent<Rigidbody>().MovePosition( new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z)+ moveDirection * Time.deltaTime);
+			GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + moveDirection * Time.deltaTime);
 			GetComponent<Rigidbody>().isKinematic = true;
 		}
 		if (transform.position == target3.transform.position)

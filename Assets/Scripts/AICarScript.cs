@@ -70,7 +70,7 @@ public class AICarScript : MonoBehaviour {
 
 	public void GetSteer () {
 		Transform goalPos = (Transform)path[currentPathObj];
-		Vector3 relativePos = transform.InverseTransformPoint(new Vector3( goalPos.position.x,goalPos.position.y,goalPos.position.z));
+		Vector3 relativePos = transform.InverseTransformPoint(goalPos.position);
 		// Steering is maxSteer times the sideways share of the goal direction. A goal 45° to the
 		// right gives 15 * 0.71 ≈ 10.6°.
 		float newSteer = maxSteer * (relativePos.x / relativePos.magnitude);
@@ -219,9 +219,8 @@ flag = 0;
 		// Below 2 units/s the roll is zeroed and a timer runs. After reSpawnWait seconds the car
 		// jumps back a waypoint. The timer restarts at a respawn and whenever the car is faster.
 		if (GetComponent<Rigidbody>().velocity.magnitude < 2){
-				float yPos = 0;
 						Vector3 tempVect = gameObject.transform.localEulerAngles;
-						tempVect.z = yPos;
+						tempVect.z = 0;
 						gameObject.transform.localEulerAngles = tempVect;
 				reSpawnCounter+= Time.deltaTime;
 				if (reSpawnCounter >= reSpawnWait)
@@ -229,7 +228,6 @@ flag = 0;
 					// Index 0 and index 16 both send the car to path[0]. Index 16 also restarts
 					// the path.
 					if (currentPathObj == 0){
-						Transform pathPos = (Transform)path[currentPathObj];
 										transform.position = goalPos.position;
 									}
 					else if (currentPathObj == 16){

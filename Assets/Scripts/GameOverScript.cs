@@ -59,12 +59,11 @@ public class GameOverScript : MonoBehaviour {
 
 	public void OnGUI () {
 		// Set depth and skin for our menu
-		bool gameOver = true;
 		GUI.skin = guiSkin;
 		GUI.depth = 0;
 		// While isGameOver holds, each GUI event disables the car, draws the dialog and schedules
 		// delay2 again.
-		if (DamageManager1.isGameOver == gameOver) {
+		if (DamageManager1.isGameOver) {
 			carScript.SetActive(false);
 			OnDeath();
 			Invoke("delay2",1.5f);

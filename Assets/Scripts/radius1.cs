@@ -24,7 +24,7 @@ public class radius1 : UnityEngine.MonoBehaviour
     {
         if (other.tag == "shield")
         {
-            UnityEngine.MonoBehaviour.print("trigger");
+            print("trigger");
             ch.enabled = true;
             AI.enabled = false;
         }
@@ -37,7 +37,7 @@ public class radius1 : UnityEngine.MonoBehaviour
     {
         if (other.tag == "cube")
         {
-            UnityEngine.MonoBehaviour.print("trigger");
+            print("trigger");
             ch.enabled = false;
             AI.enabled = true;
         }

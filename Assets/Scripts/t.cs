@@ -14,10 +14,9 @@ public class t : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        UnityEngine.Touch touch = default(UnityEngine.Touch);
         if (UnityEngine.Input.touchCount > 0)
         {
-            touch = UnityEngine.Input.touches[0];
+            UnityEngine.Touch touch = UnityEngine.Input.touches[0];
             if (touch.phase == UnityEngine.TouchPhase.Moved) touchGesture.pixelInset = new UnityEngine.Rect(touch.position.x, touch.position.y, touchGesture.pixelInset.width, touchGesture.pixelInset.height);
         }
     }

@@ -14,7 +14,7 @@ public class touc : UnityEngine.MonoBehaviour
         if (UnityEngine.Input.GetButtonDown("Fire1"))
         {
             // A press while already holding something does not pick up anything new.
-            if (!(@object))
+            if (!@object)
             {
                 UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
                 if (UnityEngine.Physics.Raycast(ray, out hit, float.PositiveInfinity))
