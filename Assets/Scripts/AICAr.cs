@@ -18,8 +18,8 @@ public class AICAr : MonoBehaviour {
 		{
 			// MoveTowards never overshoots, so the exact equality check below can come true. The
 			// step is speed * deltaTime; speed 10 at 0.02 s gives 0.2 units.
-			float step1 = speed * Time.deltaTime;
-			transform.position = Vector3.MoveTowards(transform.position, target.position, step1);
+			float step = speed * Time.deltaTime;
+			transform.position = Vector3.MoveTowards(transform.position, target.position, step);
 			_me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(target.position - _me.position), Time.deltaTime * 9);
 			// Only the yaw is kept, so the car stays upright while it turns toward the goal.
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
@@ -35,8 +35,8 @@ public class AICAr : MonoBehaviour {
 		
 		if (counter == 2)
 		{
-			float step1 = speed * Time.deltaTime;
-			transform.position = Vector3.MoveTowards(transform.position, target2.position, step1);
+			float step = speed * Time.deltaTime;
+			transform.position = Vector3.MoveTowards(transform.position, target2.position, step);
 			_me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(target2.position - _me.position), Time.deltaTime*9);
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 			
@@ -49,8 +49,8 @@ public class AICAr : MonoBehaviour {
 		
 		if (counter == 3)
 		{
-			float step1 = speed * Time.deltaTime;
-			transform.position = Vector3.MoveTowards(transform.position, target2.position, step1);
+			float step = speed * Time.deltaTime;
+			transform.position = Vector3.MoveTowards(transform.position, target2.position, step);
 			_me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(target3.position - _me.position), Time.deltaTime*9);
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 			

@@ -47,10 +47,10 @@ public class AICarScript : MonoBehaviour {
 	public void GetPath () {
 		// GetComponentsInChildren includes pathGroup's own Transform, so path[0] is the group
 		// itself and the waypoints follow in hierarchy order.
-		Component[] path1 = pathGroup.GetComponentsInChildren(typeof(Transform));
+		Component[] pathObjs = pathGroup.GetComponentsInChildren(typeof(Transform));
 		path = new Array();
-		foreach (Transform path1Temp in path1) {
-			path.Add(path1Temp);
+		foreach (Transform pathObj in pathObjs) {
+			path.Add(pathObj);
 		}
 	}
 	public void Update () {
@@ -121,8 +121,8 @@ flag = 0;
 		float sensitivity = 0;
 		Ray ray = new Ray();
 		RaycastHit hit =new RaycastHit();
-		Vector3 frontDir = Quaternion.AngleAxis(frontSensorAngle, transform.up) * transform.forward;
-		Vector3 frontDir1 = Quaternion.AngleAxis(-frontSensorAngle, transform.up) * transform.forward;
+		Vector3 frontRightDir = Quaternion.AngleAxis(frontSensorAngle, transform.up) * transform.forward;
+		Vector3 frontLeftDir = Quaternion.AngleAxis(-frontSensorAngle, transform.up) * transform.forward;
 		
 		ray.origin = transform.position;
 		ray.origin += transform.forward * frontSensorPoint;
@@ -152,7 +152,7 @@ flag = 0;
 				Debug.DrawLine (ray.origin,hit.point,Color.white);
 			}
 		}
-		else if (Physics.Raycast(ray.origin, frontDir,out hit,SensorLenght ))
+		else if (Physics.Raycast(ray.origin, frontRightDir,out hit,SensorLenght ))
 		{
 			if(hit.transform.tag != "Car") {
 				flag ++;
@@ -171,7 +171,7 @@ flag = 0;
 				sensitivity+=1;
 				Debug.DrawLine (ray.origin,hit.point,Color.white);
 		}
-		else if (Physics.Raycast(ray.origin, frontDir1,out hit ,SensorLenght))
+		else if (Physics.Raycast(ray.origin, frontLeftDir,out hit ,SensorLenght))
 		{	
 			if (hit.transform.tag == "RoadBlock" || hit.transform.tag == "Fences" ){
 				flag ++;
@@ -219,9 +219,9 @@ flag = 0;
 		// Below 2 units/s the roll is zeroed and a timer runs. After reSpawnWait seconds the car
 		// jumps back a waypoint. The timer restarts at a respawn and whenever the car is faster.
 		if (GetComponent<Rigidbody>().velocity.magnitude < 2){
-						Vector3 tempVect = gameObject.transform.localEulerAngles;
-						tempVect.z = 0;
-						gameObject.transform.localEulerAngles = tempVect;
+						Vector3 angles = gameObject.transform.localEulerAngles;
+						angles.z = 0;
+						gameObject.transform.localEulerAngles = angles;
 				reSpawnCounter+= Time.deltaTime;
 				if (reSpawnCounter >= reSpawnWait)
 				{

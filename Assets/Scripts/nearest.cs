@@ -24,11 +24,8 @@ public class nearest : UnityEngine.MonoBehaviour
     public virtual UnityEngine.Transform Update()
     {
         nearestDistanceSqr = float.PositiveInfinity;
-        int i = 0;
-        UnityEngine.GameObject[] range_0 = taggedGameObjects;
-        for (int range_1 = range_0.Length; i < range_1; i++)
+        foreach (UnityEngine.GameObject go in taggedGameObjects)
         {
-            UnityEngine.GameObject go = range_0[i];
             UnityEngine.Vector3 objPos = go.transform.position;
             float distanceSqr = (objPos - new UnityEngine.Vector3(otherTrans.position.x, objPos.y, otherTrans.position.z)).sqrMagnitude;
             if (distanceSqr < nearestDistanceSqr)
